@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Collections;
+using UnityEngine;
+
+namespace BelnoFen.Game.Utility.WorldCell
+{
+	public class WorldCellListUniqueObject : WorldCell
+	{
+		[SerializeField]
+		public List<WorldUniqueObjectTemplate> listTemplate = new List<WorldUniqueObjectTemplate>();
+
+		private List<UniqueObject> child = new List<UniqueObject>(); 
+
+		public override IEnumerator LoadPrefab()
+		{
+			// Guarded by the empty list, so a second load before DestroyPrefab adds nothing.
+			if (child.Count == 0)
+			{
+				CreateContent();
+				
+				foreach (WorldUniqueObjectTemplate tmp in listTemplate)
+				{
+					GameObject newObj = PullObjects.Get(tmp.name);
+					if (newObj == null)
+						continue;
+					
+					newObj.transform.position = tmp.position;
+					newObj.transform.rotation = tmp.rotation;
+					newObj.transform.localScale = tmp.scale;
+					
+					newObj.transform.parent = goContent.transform;
+					// The pooled object must carry UniqueObject; its ids are assigned before
+					// Show().
+					UniqueObject cnt = newObj.GetComponent<UniqueObject>();
+					cnt.typeId = tmp.typeId;
+					cnt.uniqueId = tmp.uniqueId;
+					cnt.Show();
+					
+					child.Add(cnt);
+				}
+
+				WorldEvents.UpdateWorldCell(transform, true);
+			}
+			yield return null;
+		}
+
+		public override void DestroyPrefab()
+		{
+			WorldEvents.UpdateWorldCell(transform, false);
+
+			int total = child.Count;
+			for (int i = total; i > 0; i--)
+			{
+				// Hidden before going back to the pool, last to first so indices stay valid.
+				child[i-1].Hide();
+				
+				PullObjects.Return(child[i-1].gameObject);
+				child.RemoveAt(i-1);
+			}
+			child.Clear();
+			
+			base.DestroyPrefab();
+		}
+	}
+}
