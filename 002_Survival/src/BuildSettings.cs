@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BuildSettings
+{
+    public static bool isDebug = Debug.isDebugBuild;
+}

@@ -1,0 +1,8 @@
+namespace Survival.Managers
+{
+    public enum ShopItemType
+    {
+        GOLD,
+        GEMS
+    }
+}
