@@ -45,9 +45,8 @@ public class Bullet : MonoBehaviour
 		this.timer -= Time.deltaTime;
 		if (this.timer <= 0f)
 		{
-			// Update continues after the lifetime ends, so the bullet still moves and can hit in
-			// this frame.
 			this.Disable();
+			return;
 		}
 
 		// try to hit something
