@@ -5,7 +5,7 @@ namespace AppodealAds.Unity.Api
 {
     public static class Appodeal
     {
-        public const int INTERSTITIAL = 3, SKIPPABLE_VIDEO = 2, REWARDED_VIDEO = 128; // bit flags
+        public const int INTERSTITIAL = 1, SKIPPABLE_VIDEO = 2, REWARDED_VIDEO = 4; // bit flags
 
         /// <summary>Tests may set this false: then no ad is loaded and show returns false.</summary>
         public static bool adsLoaded = true;
@@ -20,7 +20,7 @@ namespace AppodealAds.Unity.Api
         }
 
         // The one ad shown for the requested types, first match in this order.
-        static string Kind(int t) => (t & 1) != 0 ? "INTERSTITIAL" : (t & SKIPPABLE_VIDEO) != 0 ? "SKIPPABLE_VIDEO"
+        static string Kind(int t) => (t & INTERSTITIAL) != 0 ? "INTERSTITIAL" : (t & SKIPPABLE_VIDEO) != 0 ? "SKIPPABLE_VIDEO"
             : (t & REWARDED_VIDEO) != 0 ? "REWARDED_VIDEO" : null;
 
         internal static void HostReset() => adsLoaded = true;

@@ -75,9 +75,6 @@ namespace UnityEngine
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity) => Cast(ray.origin, ray.direction, 0, maxDistance).ToArray();
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity) => Cast(origin, direction, 0, maxDistance).ToArray();
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity) => Raycast(ray.origin, ray.direction, out hit, maxDistance);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity) =>
-            First(Cast(origin, direction, 0, maxDistance), out hit);
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity) =>
             First(Cast(origin, direction, radius, maxDistance), out hit);
 
@@ -117,10 +114,6 @@ namespace UnityEngine
             if (!isPlaying) return;
             paused = true;
             position = (float)(Host.now - startedAt);
-        }
-        public void UnPause()
-        {
-            if (paused) Play();
         }
         public void Stop() => playing = paused = false;
     }

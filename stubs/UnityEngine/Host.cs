@@ -99,10 +99,7 @@ namespace UnityEngine
 
         internal static void Schedule(MonoBehaviour target, string method, float delay) =>
             invokes.Add(new Invocation { target = target, method = method, due = now + delay, seq = ++seq });
-        internal static void Cancel(MonoBehaviour target, string method) =>
-            invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
-        internal static bool IsScheduled(MonoBehaviour target, string method) =>
-            invokes.Any(i => i.target == (object)target && i.method == method);
+        internal static void Cancel(MonoBehaviour target) => invokes.RemoveAll(i => i.target == (object)target);
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
@@ -112,8 +109,6 @@ namespace UnityEngine
             Step(c, true);
             return c;
         }
-
-        internal static void Stop(MonoBehaviour owner) => routines.RemoveAll(c => c.owner == (object)owner);
 
         internal static void Forget(Behaviour b)
         {

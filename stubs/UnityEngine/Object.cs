@@ -16,7 +16,6 @@ namespace UnityEngine
         string _name = string.Empty;
 
         public virtual string name { get => _name; set => _name = value; }
-        public int GetInstanceID() => id;
 
         /// <summary>A destroyed object reads as null, as in the engine.</summary>
         public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
@@ -240,7 +239,6 @@ namespace UnityEngine
             get => _enabled;
             set { _enabled = value; Refresh(); }
         }
-        public bool isActiveAndEnabled => live;
 
         internal void ResetLife() => awoken = live = started = false;
 
@@ -302,10 +300,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) => Host.Schedule(this, methodName, time);
-        public void CancelInvoke() => Host.Cancel(this, null);
-        public void CancelInvoke(string methodName) => Host.Cancel(this, methodName);
-        public bool IsInvoking(string methodName) => Host.IsScheduled(this, methodName);
+        public void CancelInvoke() => Host.Cancel(this);
         public Coroutine StartCoroutine(IEnumerator routine) => Host.Start(this, routine);
-        public void StopAllCoroutines() => Host.Stop(this);
     }
 }

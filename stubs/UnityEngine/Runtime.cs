@@ -34,7 +34,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; internal set; }
         public static Touch[] touches { get => (Touch[])_touches.Clone(); internal set => _touches = value ?? new Touch[0]; }
         public static int touchCount => _touches.Length;
-        public static Touch GetTouch(int index) => _touches[index];
         public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetMouseButton(int button) => buttons[button];
         public static bool GetMouseButtonDown(int button) => buttons[button] && !previous[button];
@@ -113,9 +112,7 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
         public static void InitState(int seed) => random = new System.Random(seed);
-        public static float value => (float)random.NextDouble();
         /// <summary>The maximum is excluded; min is returned when max is not above it.</summary>
         public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
-        public static float Range(float min, float max) => min + (max - min) * value;
     }
 }
