@@ -74,7 +74,7 @@ namespace UnityEngine
             while ((next = invokes.Where(i => i.seq <= last && i.due <= now + 1e-6).OrderBy(i => i.due).ThenBy(i => i.seq).FirstOrDefault()) != null)
             {
                 invokes.Remove(next);
-                Behaviour.Find(next.target.GetType(), next.method, 0)?.Invoke(next.target, null);
+                next.target.Message(next.method);
             }
             foreach (Coroutine c in routines.ToList()) Step(c, false);
             DG.Tweening.DOTween.HostUpdate(dt);
@@ -99,7 +99,7 @@ namespace UnityEngine
 
         internal static void Schedule(MonoBehaviour target, string method, float delay) =>
             invokes.Add(new Invocation { target = target, method = method, due = now + delay, seq = ++seq });
-        internal static void Cancel(MonoBehaviour target) => invokes.RemoveAll(i => i.target == (object)target);
+        internal static void Cancel(Behaviour target) => invokes.RemoveAll(i => i.target == (object)target);
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
@@ -112,7 +112,7 @@ namespace UnityEngine
 
         internal static void Forget(Behaviour b)
         {
-            invokes.RemoveAll(i => i.target == (object)b);
+            Cancel(b);
             routines.RemoveAll(c => c.owner == (object)b);
         }
 
