@@ -30,9 +30,12 @@ public class UniqueObject : MonoBehaviour
     private void AnimalSpawnListener(EventAnimalSpawn arg)      { this.Spawn(arg.id); }
     private void ChestSpawnListener(EventChestSpawn arg)        { this.Spawn(arg.id); }
 
+    /// <summary>
+    /// Only a shown object hides; one in the pool may still carry the id of one now in a cell.
+    /// </summary>
     private void Despawn(int id)
     {
-        if (id == this.uniqueId)
+        if (id == this.uniqueId && this.gameObject.activeSelf)
         {
             this.Hide();
             this.despawned = true;

@@ -175,21 +175,33 @@ public class WorldJobsTests : SceneTest
     public void DespawnedCreatureLoadsHiddenAndPooledOneStaysOut()
     {
         Host.Prefab("W4Wolf").AddComponent<UniqueObject>();
-        var cam = Cam();
+        var cam = Cam(-75);
+        At<WorldCellListUniqueObject>("Wolves", 0, -150).listTemplate.Add(new() { name = "W4Wolf", typeId = 1, uniqueId = 14 });
         var cell = Add<WorldCellListUniqueObject>("Wolves");
         cell.listTemplate.Add(new() { name = "W4Wolf", typeId = 1, uniqueId = 13 });
-        Host.RunFrame();
-        var wolf = cell.goContent.GetComponentInChildren<UniqueObject>().gameObject;
-        for (int i = 0; i < 3; i++) P.Attack(wolf.transform, 10, 0);
+        GameObject InCell() => cell.goContent.transform.Cast<Transform>().Single().gameObject;
         void Move(float z, float s) { cam.position = V(0, 0, z); Host.RunSeconds(s, 1f); }
+        void Kill() { for (int i = 0; i < 3; i++) P.Attack(InCell().transform, 10, 0); }
+        Move(-75, 1);
+        var pooled = InCell();
         Move(500, 1);
         Move(0, 1);
-        Assert.Same(cell.goContent.transform, wolf.transform.parent);
+        var wolf = InCell();
+        Assert.NotSame(pooled, wolf);
+        Kill();
+        Move(0, 61);
+        Assert.True(wolf.activeSelf);
+        Assert.False(pooled.activeSelf);
+        Assert.Null(pooled.transform.parent);
+        Kill();
+        Move(500, 1);
+        Move(0, 1);
+        wolf = InCell();
         Assert.False(wolf.activeSelf);
         Move(500, 60);
         Assert.False(wolf.activeSelf);
         Move(0, 1);
-        Assert.True(wolf.activeSelf);
+        Assert.True(InCell().activeSelf);
     }
 
     [Fact]
