@@ -41,7 +41,7 @@ Prefab("Chest");
 var cell = Add<WorldCellListUniqueObject>("WorldCell");
 cell.listTemplate = new List<WorldUniqueObjectTemplate> {
     new() { name = "Wolf", typeId = 1, uniqueId = 101, position = new Vector3(3, 0, 0), rotation = Quaternion.identity, scale = Vector3.one },
-    new() { name = "Chest", typeId = 1, uniqueId = 201, position = new Vector3(-3, 0, 0), rotation = Quaternion.identity, scale = Vector3.one } };
+    new() { name = "Chest", typeId = 101, uniqueId = 201, position = new Vector3(-3, 0, 0), rotation = Quaternion.identity, scale = Vector3.one } };
 
 var altar = Add<AltarController>("Altar");
 altar.skill = SkillsEnum.Hunting;

@@ -50,9 +50,9 @@ public class CoreJobsTests : SceneTest
         view.uniqueId = 500;
         Host.RunFrame();
         ChestManager chests = MyPlayer.instance.chestManager;
-        ChestInteract chest = chests.GetChest(1, 500);
-        Assert.Equal(ParseObjects.instance.chest.GetItemSave(1).Select(i => i.id), chest.items.Select(i => i.id));
-        Assert.Same(chest, chests.GetChest(1, 500));
+        ChestInteract chest = chests.GetChest(101, 500);
+        Assert.Equal(ParseObjects.instance.chest.GetItemSave(101).Select(i => i.id), chest.items.Select(i => i.id));
+        Assert.Same(chest, chests.GetChest(101, 500));
 
         chest.items.RemoveAt(0);
         chests.CheckDestroy(chest);
@@ -60,13 +60,13 @@ public class CoreJobsTests : SceneTest
         chest.items.Clear();
         chests.CheckDestroy(chest);
         Assert.False(view.gameObject.activeSelf);
-        Assert.Null(chests.GetChest(1, 500));
+        Assert.Null(chests.GetChest(101, 500));
 
         Host.RunSeconds(300, 1f);
         Assert.False(view.gameObject.activeSelf);
         Host.RunSeconds(2, 1f);
         Assert.True(view.gameObject.activeSelf);
-        Assert.NotEmpty(chests.GetChest(1, 500).items);
+        Assert.NotEmpty(chests.GetChest(101, 500).items);
     }
 
     [Fact]

@@ -95,9 +95,12 @@ public class WorldJobsTests : SceneTest
     public void AttackLeavesNonCreaturesAlone()
     {
         Listen<EventAttackObject>();
-        var chest = Creature(14, 0);
+        var other = Creature(14, 0);
+        var chest = Creature(15, ParseObjects.instance.chest.list[0].type);
         Host.RunFrame();
+        P.Attack(other.transform, 50, 1000012);
         P.Attack(chest.transform, 50, 1000012);
+        Assert.True(chest.gameObject.activeSelf);
         P.Attack(Add<BoxCollider>("Rock").transform, 50, 1000012);
         Assert.Empty(raised);
     }
