@@ -118,9 +118,10 @@ namespace UnityEngine
         public void Stop() => playing = paused = false;
     }
 
+    /// <summary>Plays on awake, as the engine's default is.</summary>
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
+        public bool isPlaying { get; private set; } = true;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
     }

@@ -81,7 +81,8 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
         internal static void Log(string message, LogType type) => logMessageReceived?.Invoke(message, string.Empty, type);
 
-        /// <summary>The device language, from the process's UI culture (its neutral culture's English name).</summary>
+        /// <summary>The device language, from the process's UI culture (its neutral culture's English name);
+        /// Croatian, Serbian and Bosnian are SerboCroatian, as the engine reports them.</summary>
         public static SystemLanguage systemLanguage
         {
             get
@@ -89,7 +90,7 @@ namespace UnityEngine
                 CultureInfo c = CultureInfo.CurrentUICulture;
                 while (!c.IsNeutralCulture && !c.Parent.Equals(CultureInfo.InvariantCulture)) c = c.Parent;
                 string word = c.EnglishName.Split(' ', '(')[0];
-                return Enum.TryParse(word, out SystemLanguage l) ? l : SystemLanguage.Unknown;
+                return Enum.TryParse(word is "Croatian" or "Serbian" or "Bosnian" ? "SerboCroatian" : word, out SystemLanguage l) ? l : SystemLanguage.Unknown;
             }
         }
     }
