@@ -39,10 +39,7 @@ public class Events
             list = new List<Listener>();
             this.listeners.Add(typeof(T), list);
         }
-        if (list.Find(l => l.key.Equals(listener)) == null)
-        {
-            list.Add(new Listener { key = listener, call = e => listener((T)e) });
-        }
+        list.Add(new Listener { key = listener, call = e => listener((T)e) });
     }
 
     public void RemoveListener<T>(Action<T> listener) where T : GameEvent
@@ -60,7 +57,7 @@ public class Events
     public void Raise(GameEvent e)
     {
         List<Listener> list;
-        if (e == null || !this.listeners.TryGetValue(e.GetType(), out list))
+        if (!this.listeners.TryGetValue(e.GetType(), out list))
         {
             return;
         }

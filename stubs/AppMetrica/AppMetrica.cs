@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text.Encodings.Web;
 using System.Text.Json;
-using System.Text.Json.Serialization;
 using UnityEngine;
 
 public class AppMetrica
@@ -12,7 +11,7 @@ public class AppMetrica
     public static AppMetrica Instance { get; } = new AppMetrica();
     static readonly JsonSerializerOptions json = new JsonSerializerOptions
     {
-        Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
+        Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
     };
 
     public void ReportEvent(string message) => Debug.Log("AppMetrica event: " + message);
@@ -20,22 +19,12 @@ public class AppMetrica
     public void ReportEvent(string message, Hashtable parameters) =>
         Debug.Log("AppMetrica event: " + message + (parameters == null ? "" : JsonSerializer.Serialize(Plain(parameters), json)));
 
-    // Tables (nested too) become key-sorted objects, since Hashtable order differs between runs; lists become arrays.
+    // Tables (nested too) become key-sorted objects, since Hashtable order differs between runs.
     static object Plain(object v)
     {
-        if (v == null || v is string || v is bool || v is decimal || v.GetType().IsPrimitive) return v;
-        if (v is IDictionary d)
-        {
-            var o = new SortedDictionary<string, object>(StringComparer.Ordinal);
-            foreach (DictionaryEntry e in d) o[e.Key.ToString()] = Plain(e.Value);
-            return o;
-        }
-        if (v is IEnumerable list)
-        {
-            var a = new List<object>();
-            foreach (var x in list) a.Add(Plain(x));
-            return a;
-        }
-        return v.ToString();
+        if (!(v is IDictionary d)) return v;
+        var o = new SortedDictionary<string, object>(StringComparer.Ordinal);
+        foreach (DictionaryEntry e in d) o[e.Key.ToString()] = Plain(e.Value);
+        return o;
     }
 }

@@ -10,13 +10,13 @@ namespace DG.Tweening
 
     public static class DOTween
     {
-        public static bool defaultRecyclable, useSafeMode = true;
+        public static bool useSafeMode = true;
         public static LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly;
         static readonly List<Tween> running = new List<Tween>();
 
         public static void Init(bool recycleAllByDefault, bool useSafeMode, LogBehaviour logBehaviour)
         {
-            defaultRecyclable = recycleAllByDefault; DOTween.useSafeMode = useSafeMode; DOTween.logBehaviour = logBehaviour;
+            DOTween.useSafeMode = useSafeMode; DOTween.logBehaviour = logBehaviour;
         }
         public static Tweener To(Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue, float duration)
             => Run(new Tweener(getter, setter, endValue, duration, -1, null));
@@ -30,7 +30,7 @@ namespace DG.Tweening
         }
         internal static void HostReset()
         {
-            running.Clear(); defaultRecyclable = false; useSafeMode = true; logBehaviour = LogBehaviour.ErrorsOnly;
+            running.Clear(); useSafeMode = true; logBehaviour = LogBehaviour.ErrorsOnly;
         }
     }
 
@@ -73,10 +73,9 @@ namespace DG.Tweening
                 else if (loops < 0 && duration > 0) elapsed %= 2 * duration; // same phase, bounded
                 Goto(elapsed);
             }
-            catch (Exception e) when (DOTween.useSafeMode)
+            catch (Exception) when (DOTween.useSafeMode)
             {
                 done = true;
-                if (DOTween.logBehaviour != LogBehaviour.ErrorsOnly) Debug.LogWarning("DOTween: tween killed: " + e.Message);
             }
         }
     }

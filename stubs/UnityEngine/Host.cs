@@ -31,7 +31,6 @@ namespace UnityEngine
             Time.deltaTime = 0;
             Time.frameCount = 0;
             Input.Clear();
-            Screen.SetResolution(1920, 1080, true);
             Resources.Clear();
             PlayerPrefs.Reload();
             DG.Tweening.DOTween.HostReset();

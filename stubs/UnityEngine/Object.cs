@@ -28,15 +28,10 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             if (original is GameObject go) return CloneTree(go) as T;
-            if (original is Component c)
-            {
-                var map = new Dictionary<object, object>();
-                CloneTree(c.gameObject, map);
-                return (T)map[c];
-            }
-            var copy = (T)original.MemberwiseClone();
-            copy.id = ++nextId;
-            return copy;
+            var c = original as Component;
+            var map = new Dictionary<object, object>();
+            CloneTree(c.gameObject, map);
+            return (T)map[c];
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -138,10 +133,6 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 c.destroyed = true;
             }
-            else
-            {
-                obj.destroyed = true;
-            }
         }
 
         public static Object FindObjectOfType(Type type) =>
@@ -159,7 +150,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;

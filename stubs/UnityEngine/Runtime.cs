@@ -13,8 +13,8 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
     }
 
-    public enum KeyCode { None, A, D, E, Q, S, W, Space, Escape, Return, LeftShift, LeftControl, Mouse0, Mouse1 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { A, D, E, Q, S, W, LeftShift }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -56,13 +56,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; private set; } = 1920;
-        public static int height { get; private set; } = 1080;
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
+        public static int width { get; } = 1920;
+        public static int height { get; } = 1080;
     }
 
     public enum SystemLanguage
@@ -99,7 +94,6 @@ namespace UnityEngine
     {
         public static bool isDebugBuild => true;
         public static void Log(object message) => Write(message, LogType.Log);
-        public static void LogWarning(object message) => Write(message, LogType.Warning);
         public static void LogError(object message) => Write(message, LogType.Error);
         static void Write(object message, LogType type)
         {

@@ -72,9 +72,9 @@ namespace UnityEngine
             if (loaded.TryGetValue((file, type), out Object cached)) return cached;
             Type[] kinds = Path.GetExtension(file).ToLowerInvariant() switch
             {
-                ".json" or ".txt" => new[] { typeof(TextAsset) },
-                ".wav" or ".ogg" or ".mp3" => new[] { typeof(AudioClip) },
-                ".png" or ".jpg" => new[] { typeof(Texture2D), typeof(Sprite) },
+                ".json" => new[] { typeof(TextAsset) },
+                ".wav" => new[] { typeof(AudioClip) },
+                ".png" => new[] { typeof(Texture2D), typeof(Sprite) },
                 ".mat" => new[] { typeof(Material) },
                 _ => new Type[0]
             };
