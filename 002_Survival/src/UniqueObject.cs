@@ -60,14 +60,8 @@ public class UniqueObject : MonoBehaviour
     public void Show()
     {
         var player = MyPlayer.instance;
-        if (!player.animalsManager.isNotDespawned(this.uniqueId) || !player.chestManager.isNotDespawned(this.uniqueId))
-        {
-            this.Hide();
-            this.despawned = true;
-            return;
-        }
-        this.despawned = false;
-        this.gameObject.SetActive(true);
+        this.despawned = !player.animalsManager.isNotDespawned(this.uniqueId) || !player.chestManager.isNotDespawned(this.uniqueId);
+        this.gameObject.SetActive(!this.despawned);
     }
 
     /// <summary>

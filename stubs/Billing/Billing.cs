@@ -9,7 +9,7 @@ namespace UnityEngine.Purchasing
     {
         static readonly HashSet<string> bought = new HashSet<string>();
 
-        public static bool IsBought(string productId) => productId != null && bought.Contains(productId);
+        public static bool IsBought(string productId) => bought.Contains(productId);
 
         /// <summary>Completes at once: true only for a product a test marked bought.</summary>
         public static void Purchase(string productId, Action<bool> onDone) => onDone?.Invoke(IsBought(productId));

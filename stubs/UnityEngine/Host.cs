@@ -66,8 +66,8 @@ namespace UnityEngine
                 b.started = true;
                 b.Message("Start");
             }
-            foreach (MonoBehaviour b in Live()) if (b.live) b.Message("FixedUpdate");
-            foreach (MonoBehaviour b in Live()) if (b.live) b.Message("Update");
+            foreach (MonoBehaviour b in Live()) b.Message("FixedUpdate");
+            foreach (MonoBehaviour b in Live()) b.Message("Update");
             long last = seq;
             Invocation next;
             while ((next = invokes.Where(i => i.seq <= last && i.due <= now + 1e-6).OrderBy(i => i.due).ThenBy(i => i.seq).FirstOrDefault()) != null)

@@ -37,12 +37,9 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            Transform t = copy is GameObject g ? g.transform : (copy as Component)?.transform;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
+            Transform t = copy is GameObject g ? g.transform : (copy as Component).transform;
+            t.position = position;
+            t.rotation = rotation;
             return copy;
         }
 
