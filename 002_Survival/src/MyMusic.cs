@@ -182,6 +182,13 @@ public class MyMusic : MonoBehaviour
         musicsResume.Clear();
     }
 
+    private void OnDestroy()
+    {
+        if (musics[name] == (object)this)
+            musics.Remove(name);
+        musicsResume.Remove(this);
+    }
+
     public static void clearResumeList()
     {
         musicsResume.Clear();

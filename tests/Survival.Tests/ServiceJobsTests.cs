@@ -55,6 +55,11 @@ public class ServiceJobsTests : SceneTest
         Assert.Equal("001", Playing());
         MyMusic.resumeAll(); Assert.Equal("101", Playing());
         MyMusic.stopAll(); Assert.Equal("001", Playing());
+        Object.Destroy(all[0].gameObject);
+        var again = Music("W6MA");
+        Host.RunFrame();
+        again.play(); MyMusic.stop("W6MA");
+        Assert.False(again.audio.isPlaying);
     }
 
     [Fact]
