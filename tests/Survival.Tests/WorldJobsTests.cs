@@ -285,6 +285,9 @@ public class WorldJobsTests : SceneTest
         At<BoxCollider>("Wall", 5, -5, "House");
         Update(false, false);
         Assert.Equal(0f, Corner(behind), 3);
+        behind.gameObject.SetActive(false);
+        Update(true, false);
+        Assert.Equal(270f, Corner(beam), 3);
     }
 
     static (OpenDoorScript, GameObject, GameObject, Collider) Door()

@@ -28,6 +28,7 @@ namespace Survival.Building
         public void UpdateBeam()
         {
             Vector3 origin = transform.position;
+            collBeam = null;
             Res1 = ChechRay(origin, transform.right, dist, Color.green);
             Res2 = ChechRay(origin, -transform.right, dist, Color.red);
             Res3 = ChechRay(origin + transform.forward * dist / 3, -transform.forward, dist * 1.5f, Color.white);
@@ -46,8 +47,8 @@ namespace Survival.Building
 
             if (Res1 != 0 || Res2 != 0 || Res3 != 0)
             {
-                // collBeam is only set by a beam hit, which returns above, so this holds unless a
-                // reference is left from an earlier update.
+                // collBeam is cleared above and only set by a beam hit, which returns above, so this
+                // always holds.
                 if (!collBeam)
                 {
                     // A wall on one side only makes a corner piece, turned 0 or -90 degrees by
