@@ -15,6 +15,8 @@ public class LanguageHelper {
 		case SystemLanguage.Bulgarian: 		return "BG"; 
 		case SystemLanguage.Catalan: 		return "CA"; 
 		case SystemLanguage.Chinese: 		return "ZH"; 
+		case SystemLanguage.ChineseSimplified: 	return "ZH";
+		case SystemLanguage.ChineseTraditional: return "ZH";
 		case SystemLanguage.Czech: 			return "CS"; 
 		case SystemLanguage.Danish: 		return "DA"; 
 		case SystemLanguage.Dutch: 			return "NL"; 

@@ -65,7 +65,7 @@ namespace UnityEngine
         Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
         Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
         Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-        Ukrainian, Vietnamese, Unknown
+        Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -77,7 +77,8 @@ namespace UnityEngine
         internal static void Log(string message, LogType type) => logMessageReceived?.Invoke(message, string.Empty, type);
 
         /// <summary>The device language, from the process's UI culture (its neutral culture's English name);
-        /// Croatian, Serbian and Bosnian are SerboCroatian, as the engine reports them.</summary>
+        /// Croatian, Serbian and Bosnian are SerboCroatian, and Chinese is ChineseSimplified or ChineseTraditional,
+        /// as the engine reports them.</summary>
         public static SystemLanguage systemLanguage
         {
             get
@@ -85,6 +86,7 @@ namespace UnityEngine
                 CultureInfo c = CultureInfo.CurrentUICulture;
                 while (!c.IsNeutralCulture && !c.Parent.Equals(CultureInfo.InvariantCulture)) c = c.Parent;
                 string word = c.EnglishName.Split(' ', '(')[0];
+                if (word == "Chinese") word += c.EnglishName.Contains("Traditional") ? "Traditional" : "Simplified";
                 return Enum.TryParse(word is "Croatian" or "Serbian" or "Bosnian" ? "SerboCroatian" : word, out SystemLanguage l) ? l : SystemLanguage.Unknown;
             }
         }

@@ -227,7 +227,7 @@ public class EconomyJobsTests : SceneTest, IDisposable
     {
         var culture = CultureInfo.CurrentUICulture;
         string Code(string c) { CultureInfo.CurrentUICulture = new CultureInfo(c); return LanguageHelper.Get2LetterISOCodeFrobelnoFenLanguage(); }
-        try { Assert.Equal(("RU", "EN"), (Code("ru-RU"), Code("sw-KE"))); }
+        try { Assert.Equal(("RU", "EN", "ZH", "ZH"), (Code("ru-RU"), Code("sw-KE"), Code("zh-CN"), Code("zh-TW"))); }
         finally { CultureInfo.CurrentUICulture = culture; }
         var label = Add<LocalizationStaticText>("Label").gameObject.AddComponent<Text>();
         label.text = "#Wolf";
