@@ -8,8 +8,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 2-4 and 6-11 of JOBS.md, the engine stand-in playing the host.</summary>
-public class WorldJobsTests : SceneTest
+/// <summary>Bullets, creatures, target bar, drops, world cells, camera, touch, wall beams and doors, the engine stand-in playing the host.</summary>
+public class WorldTests : SceneTest
 {
     static MyPlayer P => MyPlayer.instance;
     static Vector3 V(float x, float y, float z) => new Vector3(x, y, z);

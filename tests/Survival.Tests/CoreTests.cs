@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 (altar), 5 (chests) and 12 (balance).</summary>
-public class CoreJobsTests : SceneTest
+/// <summary>The altar, the chests and the balance.</summary>
+public class CoreTests : SceneTest
 {
     static (AltarController altar, BoxCollider trigger, BoxCollider solid) Altar(SkillsEnum skill)
     {

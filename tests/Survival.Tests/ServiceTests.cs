@@ -8,8 +8,8 @@ using UnityEngine.Purchasing.Security;
 using Xunit;
 using A = EnumAppMetricaType;
 
-/// <summary>Jobs 21 to 29.</summary>
-public class ServiceJobsTests : SceneTest
+/// <summary>Music, sounds, analytics, loading, IK, tweens and receipt keys.</summary>
+public class ServiceTests : SceneTest
 {
     const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static;
     static AudioClip Clip(string n, int s = 1) => AudioClip.Create(n, s * 100, 1, 100, false);

@@ -14,12 +14,12 @@ using Xunit;
 using static Localization;
 using static MarketSettings;
 
-/// <summary>Jobs 13-20, in English.</summary>
-public class EconomyJobsTests : SceneTest, IDisposable
+/// <summary>Inventory, building, craft, gift, no-ads offer, localization and market settings, in English.</summary>
+public class EconomyTests : SceneTest, IDisposable
 {
     readonly string was;
 
-    public EconomyJobsTests() { GetText(null); was = lang; SetLang("EN"); }
+    public EconomyTests() { GetText(null); was = lang; SetLang("EN"); }
     void IDisposable.Dispose() { SetLang(was); Dispose(); }
 
     static GameObject Off(string name) { var go = new GameObject(name); go.SetActive(false); return go; }
