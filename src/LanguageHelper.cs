@@ -5,7 +5,7 @@ public class LanguageHelper {
 	/// Maps the device language to an uppercase two-letter code; Unknown and any language not
 	/// listed fall back to "EN", so callers always get a non-empty code.
 	/// </summary>
-	public static string Get2LetterISOCodeFrobelnoFenLanguage() {
+	public static string Get2LetterISOCodeFromSystemLanguage() {
 		switch (Application.systemLanguage) {
 		case SystemLanguage.Afrikaans: 		return "AF"; 
 		case SystemLanguage.Arabic: 		return "AR"; 

@@ -53,7 +53,7 @@ public static class Localization
                 languages[language.lang] = texts;
             }
         }
-        lang = Supported(lang ?? LanguageHelper.Get2LetterISOCodeFrobelnoFenLanguage());
+        lang = Supported(lang ?? LanguageHelper.Get2LetterISOCodeFromSystemLanguage());
     }
 
     private static string Supported(string code)

@@ -226,7 +226,7 @@ public class EconomyTests : SceneTest, IDisposable
     public void DeviceLanguageGivesItsCodeAndLabelsFollowASwitch()
     {
         var culture = CultureInfo.CurrentUICulture;
-        string Code(string c) { CultureInfo.CurrentUICulture = new CultureInfo(c); return LanguageHelper.Get2LetterISOCodeFrobelnoFenLanguage(); }
+        string Code(string c) { CultureInfo.CurrentUICulture = new CultureInfo(c); return LanguageHelper.Get2LetterISOCodeFromSystemLanguage(); }
         try { Assert.Equal(("RU", "EN", "ZH", "ZH"), (Code("ru-RU"), Code("sw-KE"), Code("zh-CN"), Code("zh-TW"))); }
         finally { CultureInfo.CurrentUICulture = culture; }
         var label = Add<LocalizationStaticText>("Label").gameObject.AddComponent<Text>();
