@@ -10,9 +10,9 @@ namespace Survival.Building
 
         private BoxCollider BC;
 
-        private int Res1;
-        private int Res2;
-        private int Res3;
+        private int rightResult;
+        private int leftResult;
+        private int backResult;
 
         private float dist = 10;
 
@@ -29,15 +29,15 @@ namespace Survival.Building
         {
             Vector3 origin = transform.position;
             collBeam = null;
-            Res1 = ChechRay(origin, transform.right, dist, Color.green);
-            Res2 = ChechRay(origin, -transform.right, dist, Color.red);
-            Res3 = ChechRay(origin + transform.forward * dist / 3, -transform.forward, dist * 1.5f, Color.white);
+            rightResult = ChechRay(origin, transform.right, dist, Color.green);
+            leftResult = ChechRay(origin, -transform.right, dist, Color.red);
+            backResult = ChechRay(origin + transform.forward * dist / 3, -transform.forward, dist * 1.5f, Color.white);
 
             SetActiveBeam(0);
 
             // A hit on another beam hands the decision to that beam: this one hides, disables its
             // collider so the other beam's rays skip it, and asks the other to update.
-            if (Res1 == 2 || Res2 == 2 || Res3 == 2)
+            if (rightResult == 2 || leftResult == 2 || backResult == 2)
             {
                 SetActiveBeam(0);
                 BC.enabled = false;
@@ -45,7 +45,7 @@ namespace Survival.Building
                 return;
             }
 
-            if (Res1 != 0 || Res2 != 0 || Res3 != 0)
+            if (rightResult != 0 || leftResult != 0 || backResult != 0)
             {
                 // collBeam is cleared above and only set by a beam hit, which returns above, so this
                 // always holds.
@@ -53,12 +53,12 @@ namespace Survival.Building
                 {
                     // A wall on one side only makes a corner piece, turned 0 or -90 degrees by
                     // side; any other mix shows the straight beam.
-                    if (Res1 == 1 && Res2 == 0 && Res3 == 0)
+                    if (rightResult == 1 && leftResult == 0 && backResult == 0)
                     {
                         SetActiveBeam(2);
                         goAngle.transform.localRotation = Quaternion.Euler(0, 0, 0);
                     }
-                    else if (Res1 == 0 && Res2 == 1 && Res3 == 0)
+                    else if (rightResult == 0 && leftResult == 1 && backResult == 0)
                     {
                         SetActiveBeam(2);
                         goAngle.transform.localRotation = Quaternion.Euler(0, -90, 0);
@@ -120,8 +120,7 @@ namespace Survival.Building
             {
                 if (h.collider.tag.CompareTo("House") == 0)
                 {
-                    string _Name = h.collider.name;
-                    if (_Name.Contains("Wall"))
+                    if (h.collider.name.Contains("Wall"))
                     {
                         res = 1;
                     }

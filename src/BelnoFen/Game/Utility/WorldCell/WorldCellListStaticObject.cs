@@ -18,15 +18,15 @@ namespace BelnoFen.Game.Utility.WorldCell
 			{
 				CreateContent();
 
-				foreach (WorldStaticObjectTemplate tmp in listTemplate){
-					GameObject newObj = PullObjects.Get(tmp.name);
+				foreach (WorldStaticObjectTemplate template in listTemplate){
+					GameObject newObj = PullObjects.Get(template.name);
 					// A template the pool cannot supply is skipped; the rest still load.
 					if (newObj == null)
 						continue;
 
-					newObj.transform.position = tmp.position;
-					newObj.transform.rotation = tmp.rotation;
-					newObj.transform.localScale = tmp.scale;
+					newObj.transform.position = template.position;
+					newObj.transform.rotation = template.rotation;
+					newObj.transform.localScale = template.scale;
 					
 					newObj.transform.parent = goContent.transform;
 					newObj.SetActive(true);
@@ -43,9 +43,8 @@ namespace BelnoFen.Game.Utility.WorldCell
 		{
 			WorldEvents.UpdateWorldCell(transform, false);
 
-			int total = child.Count;
 			// Walks backwards so RemoveAt never shifts entries still to be returned.
-			for (int i = total; i > 0; i--){
+			for (int i = child.Count; i > 0; i--){
 				PullObjects.Return(child[i-1]);
 				child.RemoveAt(i-1);
 			}

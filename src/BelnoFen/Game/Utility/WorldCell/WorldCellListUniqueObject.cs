@@ -18,25 +18,25 @@ namespace BelnoFen.Game.Utility.WorldCell
 			{
 				CreateContent();
 				
-				foreach (WorldUniqueObjectTemplate tmp in listTemplate)
+				foreach (WorldUniqueObjectTemplate template in listTemplate)
 				{
-					GameObject newObj = PullObjects.Get(tmp.name);
+					GameObject newObj = PullObjects.Get(template.name);
 					if (newObj == null)
 						continue;
 					
-					newObj.transform.position = tmp.position;
-					newObj.transform.rotation = tmp.rotation;
-					newObj.transform.localScale = tmp.scale;
+					newObj.transform.position = template.position;
+					newObj.transform.rotation = template.rotation;
+					newObj.transform.localScale = template.scale;
 					
 					newObj.transform.parent = goContent.transform;
 					// The pooled object must carry UniqueObject; its ids are assigned before
 					// Show().
-					UniqueObject cnt = newObj.GetComponent<UniqueObject>();
-					cnt.typeId = tmp.typeId;
-					cnt.uniqueId = tmp.uniqueId;
-					cnt.Show();
+					UniqueObject uniqueObject = newObj.GetComponent<UniqueObject>();
+					uniqueObject.typeId = template.typeId;
+					uniqueObject.uniqueId = template.uniqueId;
+					uniqueObject.Show();
 					
-					child.Add(cnt);
+					child.Add(uniqueObject);
 				}
 
 				WorldEvents.UpdateWorldCell(transform, true);
@@ -48,8 +48,7 @@ namespace BelnoFen.Game.Utility.WorldCell
 		{
 			WorldEvents.UpdateWorldCell(transform, false);
 
-			int total = child.Count;
-			for (int i = total; i > 0; i--)
+			for (int i = child.Count; i > 0; i--)
 			{
 				// Hidden before going back to the pool, last to first so indices stay valid.
 				child[i-1].Hide();
