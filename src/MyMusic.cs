@@ -100,7 +100,6 @@ public class MyMusic : MonoBehaviour
         {
             musics.Add(this.name, this);
         }
-        else { return; }
     }
 
     void Start()
@@ -146,8 +145,8 @@ public class MyMusic : MonoBehaviour
     }
 
     /// <summary>
-    /// Only sources playing at pause time are recorded, so resumeAll restarts just those; calling
-    /// pauseAll twice without resuming can add the same source twice.
+    /// Only sources playing at pause time are recorded, so resumeAll restarts just those; a source
+    /// played and paused again before resumeAll is recorded twice.
     /// </summary>
     public static void pauseAll()
     {

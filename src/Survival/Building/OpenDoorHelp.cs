@@ -33,7 +33,7 @@ namespace Survival.Building
             // through to the far trigger keeps it open.
             if (!c.isTrigger && ODS.DoorOpen)
             {
-                if (ODS.InWhatWay.CompareTo("In") == 0 & name.CompareTo("OpenDoorIn") == 0)
+                if (ODS.InWhatWay.CompareTo("In") == 0 && name.CompareTo("OpenDoorIn") == 0)
                 {
                     ODS.CloseDoor();
                 }
