@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pooled projectile that moves forward each frame and hits the first non-Player object in a sphere
-/// cast.
+/// Pooled projectile that moves forward each frame and hits what its sphere cast meets first,
+/// unless that is the Player.
 /// </summary>
 public class Bullet : MonoBehaviour 
 {
@@ -27,12 +27,12 @@ public class Bullet : MonoBehaviour
 		this.gameObject.SetActive(false);
 	}
 
-	public void StartMove(Transform p, int itemId)
+	public void StartMove(Transform origin, int itemId)
 	{
 		this.isMove = true;
 		this.itemId = itemId;
 		this.power = MyPlayer.instance.stats.GetStatValue(StatEnum.ATTACK); 
-		this.transform.position = p.position;
+		this.transform.position = origin.position;
 		// Flies along the camera's view, not the spawn point's facing.
 		this.transform.rotation = Camera.main.transform.rotation;
 		this.gameObject.SetActive(true);

@@ -29,12 +29,12 @@ public class MyAppMetrica
 
     public static void LogEvent(string eventCategory, string eventAction, string eventLabel, string eventSubLabel)
     {
-        Hashtable val = new Hashtable();
-        val.Add(eventLabel, eventSubLabel);
+        Hashtable labelParameters = new Hashtable();
+        labelParameters.Add(eventLabel, eventSubLabel);
         MyDebug.Log("LogEvent: " + eventCategory + " " + eventAction + " " + eventLabel);
-        Hashtable var = new Hashtable();
-        var.Add(eventAction, val);
-        AppMetrica.Instance.ReportEvent(eventCategory, var);
+        Hashtable parameters = new Hashtable();
+        parameters.Add(eventAction, labelParameters);
+        AppMetrica.Instance.ReportEvent(eventCategory, parameters);
     }
 
     public static void LogEvent(string eventCategory, string eventAction, string eventLabel, EnumAppMetricaType type = EnumAppMetricaType.Always)
@@ -42,20 +42,20 @@ public class MyAppMetrica
         // Key is plain concatenation, so different splits like "ab"+"c" and "a"+"bc" collide into
         // one dedup key.
         string key = eventCategory + eventAction + eventLabel;
-        if (!SentReport(key, type))
+        if (!ShouldReport(key, type))
             return;
 
         MyDebug.Log("LogEvent: " + key);
-        Hashtable var = new Hashtable();
-        var.Add(eventAction, eventLabel);
-        AppMetrica.Instance.ReportEvent(eventCategory, var);
+        Hashtable parameters = new Hashtable();
+        parameters.Add(eventAction, eventLabel);
+        AppMetrica.Instance.ReportEvent(eventCategory, parameters);
     }
 
     /// <summary>
     /// Returns false when the event was already sent under its mode; Always falls through and
     /// always sends.
     /// </summary>
-    private static bool SentReport(string key, EnumAppMetricaType type)
+    private static bool ShouldReport(string key, EnumAppMetricaType type)
     {
         switch (type)
         {
@@ -86,7 +86,7 @@ public class MyAppMetrica
     private static bool GetEventStatus(string name)
     {
         // Any stored non-zero value counts as sent.
-        return PlayerPrefs.GetInt(name, 0) == 0 ? false : true;
+        return PlayerPrefs.GetInt(name, 0) != 0;
     }
 
     private static void SetEventStatus(string name, bool value)

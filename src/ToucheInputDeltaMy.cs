@@ -11,7 +11,7 @@ public class ToucheInputDeltaMy{
 	private bool isTouch;
 	private int touchId;
 	
-	private float divs = 1f;
+	private float heightToWidth = 1f;
 	
 	private float mouseSensity;
 	private Vector2 lastPosition;
@@ -22,7 +22,7 @@ public class ToucheInputDeltaMy{
 	{
         // Height over width, e.g. 1080/1920 = 0.5625, so vertical deltas shrink on landscape
         // screens.
-        this.divs = ((float)Screen.height * 1f) / ((float)Screen.width * 1f);
+        this.heightToWidth = (float)Screen.height / Screen.width;
 		this.mouseSensity = this.relativeMouseSencity / this.canvas.sizeDelta.x;
 
         // Touches that begin in the bottom-left 35% by 75% of the screen are never tracked.
@@ -52,7 +52,7 @@ public class ToucheInputDeltaMy{
 						lastPosition = Input.touches[i].position;
 						changes *= mouseSensity;
 						x = changes.x;
-						y = changes.y * divs;
+						y = changes.y * heightToWidth;
 					}
 					break;
 				}

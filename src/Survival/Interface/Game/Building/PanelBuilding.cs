@@ -32,7 +32,7 @@ namespace Survival.Interface.Game.Building
                 toggleGroup[i].isOn = false;
             }
 
-            int index = GetActiveToggle(itemTemplate.itemInfo.type);
+            int index = GetTypeIndex(itemTemplate.itemInfo.type);
             toggleGroup[index].isOn = true;
             joystick.SetActionBtn(true);
 
@@ -139,11 +139,11 @@ namespace Survival.Interface.Game.Building
             return 0;
         }
 
-        private int GetActiveToggle(string name)
+        private int GetTypeIndex(string type)
         {
             for (int i = 0; i < selectTypes.Length; i++)
             {
-                if (name.CompareTo(selectTypes[i]) == 0)
+                if (type.CompareTo(selectTypes[i]) == 0)
                 {
                     return i;
                 }
@@ -159,7 +159,7 @@ namespace Survival.Interface.Game.Building
         {
             while (i >= childObject.Count)
             {
-                GameObject go = Instantiate(panelTemplateRectTransform.gameObject) as GameObject;
+                GameObject go = Instantiate(panelTemplateRectTransform.gameObject);
                 RectTransform child = go.GetComponent<RectTransform>();
                 go.SetActive(true);
                 go.name = "Item_" + i;
