@@ -33,9 +33,7 @@ public class AnimalsManager
 	public bool isNotDespawned(int objectUniqueId)
 	{
 		// Linear search; cost grows with the number of despawned creatures.
-		var res = this.despawnResource.Find(r => r.id == objectUniqueId);
-		if (res == null)	return true;
-		else return false;
+		return this.despawnResource.Find(r => r.id == objectUniqueId) == null;
 	}
 
 	

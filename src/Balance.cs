@@ -60,7 +60,7 @@ public class Balance
 		}
 		set
 		{
-			PlayerPrefs.SetInt("BalanceNoAds", value == true ? 1 : 0); 
+			PlayerPrefs.SetInt("BalanceNoAds", value ? 1 : 0); 
 			PlayerPrefs.Save();
 		}
 	}

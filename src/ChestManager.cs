@@ -36,9 +36,7 @@ public class ChestManager
 
     public bool isNotDespawned(int objectUniqueId)
     {
-        var res = this.despawnObject.Find(r => r.id == objectUniqueId);
-        if (res == null) return true;
-        else return false;
+        return this.despawnObject.Find(r => r.id == objectUniqueId) == null;
     }
 
 

@@ -48,7 +48,7 @@ public class DropItems : MonoBehaviour
 
     private void SetBox(DropBox box)
     {
-        GameObject go = Instantiate(Box, (Vector3)box.position, Box.transform.rotation) as GameObject;
+        GameObject go = Instantiate(Box, (Vector3)box.position, Box.transform.rotation);
         go.GetComponent<DropboxController>().Set(box.id);
         // Placed on the terrain after spawning, since the saved position may not match the ground
         // height.

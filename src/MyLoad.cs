@@ -4,7 +4,8 @@ using UnityEngine.U2D;
 
 /// <summary>
 /// Each loader caches by path for the life of the app; a failed load caches null and later calls
-/// return that null without retrying.
+/// return that null without retrying. spriteInSheet caches only the names the sheet holds, so a
+/// missing name loads the sheet again on each call.
 /// </summary>
 public class MyLoad {
   private static Dictionary<string,AudioClip> audioClips;
@@ -80,17 +81,7 @@ public class MyLoad {
     }
     public static Sprite GetIcon(string key)
     {
-        Sprite s = null;
-        string path = string.Empty;
-
-        // s is always null here, so this always loads from the "icon/" folder.
-        if (s == null)
-        {
-            path = "icon/";
-            s = MyLoad.sprite(path + key);
-        }
-
-        return s;
+        return MyLoad.sprite("icon/" + key);
     }
 
     private static Dictionary<string, GameObject> gameObjects;

@@ -147,7 +147,7 @@ public class MySound : MonoBehaviour
         }
         // The integer Range excludes the maximum, giving 0 to Count-1, e.g. 0 to 2 for three
         // clips.
-        int randomIndex = (int)UnityEngine.Random.Range(0, multipleSounds.Count);
+        int randomIndex = UnityEngine.Random.Range(0, multipleSounds.Count);
         playArray(randomIndex, delay);
     }
 

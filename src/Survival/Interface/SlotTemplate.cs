@@ -59,7 +59,7 @@ namespace Survival
 				{
 					// A disabled icon is tinted gray rather than hidden, so the item stays
 					// recognisable.
-					this.imgIcon.color = ( value == true ) ? Color.white : Color.gray;				// изменить цвет иконки
+					this.imgIcon.color = value ? Color.white : Color.gray;				// изменить цвет иконки
 				}
 			
 			}

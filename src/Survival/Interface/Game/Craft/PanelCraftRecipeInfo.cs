@@ -40,7 +40,7 @@ namespace Survival.Interface.Game.Craft
             {
                 textInfo.text = item.GetDescriptionLocalization();
             }
-            imgIcon.sprite = (item.GetIcon());
+            imgIcon.sprite = item.GetIcon();
             UpdateCount();
         }
         public void UpdateCount()

@@ -17,7 +17,7 @@ namespace Survival.Interface.Game.Inventory
 
         public void Show()
         {
-            btnAddCoin.gameObject.SetActive(true);
+            btnAddCoin.SetActive(true);
             gameObject.SetActive(true);
             // Having exactly the cost is enough. The state is set only here and is not refreshed
             // while the panel stays open.
