@@ -47,25 +47,20 @@ namespace Survival.Building
 
             if (rightResult != 0 || leftResult != 0 || backResult != 0)
             {
-                // collBeam is cleared above and only set by a beam hit, which returns above, so this
-                // always holds.
-                if (!collBeam)
+                // A wall on one side only makes a corner piece, turned 0 or -90 degrees by
+                // side; any other mix shows the straight beam.
+                if (rightResult == 1 && leftResult == 0 && backResult == 0)
                 {
-                    // A wall on one side only makes a corner piece, turned 0 or -90 degrees by
-                    // side; any other mix shows the straight beam.
-                    if (rightResult == 1 && leftResult == 0 && backResult == 0)
-                    {
-                        SetActiveBeam(2);
-                        goAngle.transform.localRotation = Quaternion.Euler(0, 0, 0);
-                    }
-                    else if (rightResult == 0 && leftResult == 1 && backResult == 0)
-                    {
-                        SetActiveBeam(2);
-                        goAngle.transform.localRotation = Quaternion.Euler(0, -90, 0);
-                    }
-                    else
-                        SetActiveBeam(1);
+                    SetActiveBeam(2);
+                    goAngle.transform.localRotation = Quaternion.Euler(0, 0, 0);
                 }
+                else if (rightResult == 0 && leftResult == 1 && backResult == 0)
+                {
+                    SetActiveBeam(2);
+                    goAngle.transform.localRotation = Quaternion.Euler(0, -90, 0);
+                }
+                else
+                    SetActiveBeam(1);
             }
 
             // The collider follows visibility so hidden beams are not hit by other beams' rays.
